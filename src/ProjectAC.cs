@@ -1,0 +1,448 @@
+using System;
+using System.Windows.Forms;
+using System.Media;
+
+using NAudio;
+using NAudio.Wave;
+
+
+namespace ProjectAC
+{
+    public partial class Form1 : Form
+    {
+
+        IWavePlayer waveOutDevice;
+        AudioFileReader audioFileReader;
+        WaveOut waveOut;
+
+        AudioFileReader audioFilePathBuffer;
+
+        bool repeatAlarm;
+        bool offAlarm;
+
+        int alarmIndex = 3;
+        int tickIndex = 0;
+        int tempTick = -1;
+        bool textFlag = true;
+        bool playAlarm = false;
+
+        string AlarmDateTime1;
+
+
+        #region dlls
+        #endregion
+
+        public Form1()
+        {
+            InitializeComponent();
+            AlarmLabel.Hide();
+
+            waveOutDevice = new WaveOut();
+            waveOut = new WaveOut();
+
+            SetAlarm3Button.Enabled = false;
+            SetAlarm2Button.Enabled = false;
+            SnoozeButton.Hide();
+            AwakeButton.Hide();
+            AlarmGroupBox.Hide();
+
+            AlarmDateTime1 = "No Alarm";
+
+            CurrentTimeLabel.Text = DateTime.UtcNow.ToString();
+        }
+
+        private void MainClock_Tick(object sender, EventArgs e)
+        {
+            // tickIndex counts 0..60 and wraps to 0, giving a repeating counter that is compared
+            // against tempTick.
+            if (tickIndex < 60)
+            {
+                tickIndex += 1;
+            }
+            else
+            {
+                tickIndex = 0;
+            }
+
+            string strTime = DateTime.UtcNow.ToString();
+
+            //Get current time
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.TimeZone localZone = System.TimeZone.CurrentTimeZone;
+            System.TimeZoneInfo localZone1 = TimeZoneInfo.Local;
+            DateTime currentDate = DateTime.UtcNow;
+            bool isDayLightSavings = localZone.IsDaylightSavingTime(currentDate);
+            strTime = localZone.ToUniversalTime(currentDate).ToString();
+
+            // currentDate is UTC. The hour is only added when the local zone's daylight name
+            // equals this exact text.
+            if (localZone.DaylightName == "GMT Summer Time")
+            {
+                int hourToAdd = currentDate.Hour;
+
+                currentDate = currentDate.AddHours(+1); 
+
+                strTime = currentDate.ToString();
+                int hourToCheck = currentDate.Hour;
+
+            }
+
+            // Takes the hh:mm part, assuming the date-time string has a 10-character date and a
+            // space first. For example, "dd/MM/yyyy 06:30:15" gives "06:30". Cultures with other
+            // date lengths shift the slice.
+            strTime = strTime.Substring(11, 5);
+
+            // The label joins the first 10 characters of the UTC string, the adjusted hh:mm, and
+            // characters 16 to 18 of the UTC string (":ss").
+            CurrentTimeLabel.Text = DateTime.UtcNow.ToString().Substring(0, 10) + " " + strTime + DateTime.UtcNow.ToString().Substring(16, 3);
+            #region get current time
+            #endregion;
+
+            // This is an exact string compare with the typed text, so "6:30" never matches
+            // "06:30". The match holds for a whole minute. Clearing playAlarm after the first call
+            // stops later ticks in that minute from calling Alarm again.
+            if (AlarmDateTime1 == strTime)
+            {
+                if (playAlarm)
+                {
+                    Alarm();
+                    playAlarm = false;
+                }
+
+                if (playAlarm)
+                {
+                    SnoozeButton.Show();
+                    AwakeButton.Show();
+                }
+            }
+
+            // This is the snooze trigger. tickIndex runs through 0..60, so each cycle is 61 ticks.
+            // tempTick starts at -1 so it never matches until Snooze sets it.
+            if (tempTick == tickIndex)
+            {
+                playAlarm = true;
+                Alarm();
+                playAlarm = false;
+            }
+
+            // Restarts playback once the file device has stopped while a repeat is pending.
+            // repeatAlarm is cleared so that only one restart is queued per stop.
+            if (waveOutDevice.PlaybackState == PlaybackState.Stopped && repeatAlarm == true)
+            {
+                playAlarm = true;
+                Alarm();
+                repeatAlarm = false;
+            }
+
+
+        }
+
+        private void Alarm()
+        {
+
+            if (!offAlarm)
+            {
+
+                try
+                {
+                    //NAudio section
+                    waveOutDevice = null;
+                    waveOutDevice = new WaveOut();
+
+                    if (audioFileReader != null)
+                    {
+                        // Replays the reader kept from the tune dialog, because audioFileReader
+                        // and audioFilePathBuffer hold the same object.
+                        audioFileReader = audioFilePathBuffer;
+
+                        AlarmLabel.Text = SetLabelTextBox.Text;
+
+                        AlarmLabel.Show();
+                        SnoozeButton.Show();
+                        AwakeButton.Show();
+                        playAlarm = true;
+                        // Init binds the reader to a fresh device. Stop before Play resets
+                        // playback state on the new device.
+                        waveOutDevice.Init(audioFileReader);
+                        waveOutDevice.Stop();
+                        waveOutDevice.Play();
+                        repeatAlarm = true;
+
+                    }
+                    else
+                    {
+                        //Test Sound generator
+                        var sine32 = new SinewaveProvider32();
+                        // Mono IEEE-float format at 32000 Hz for the fallback tone when no tune
+                        // file is chosen.
+                        sine32.SetWaveFormat(32000, 1);
+                        sine32.Frequency = 850;
+                        sine32.Amplitude = 1;
+
+                        waveOut = new WaveOut();
+                        waveOut.Init(sine32);
+                        waveOut.Play();
+                        repeatAlarm = true;
+
+                        // "Set Label" is the designer placeholder, so it is shown as an empty
+                        // label instead.
+                        if (SetLabelTextBox.Text != "Set Label")
+                        {
+                            AlarmLabel.Text = SetLabelTextBox.Text;
+                        }
+                        else
+                        {
+                            AlarmLabel.Text = string.Empty;
+                        }
+
+                        AlarmLabel.Show();
+                        SnoozeButton.Show();
+                        AwakeButton.Show();
+                        playAlarm = true;
+
+                        //Test Sound generator
+
+                        repeatAlarm = true;
+                        waveOutDevice.Dispose();
+
+                    }
+                    #region play music
+                    #endregion
+
+
+                }
+                catch(Exception ex)
+                {
+                    MessageBox.Show(ex.ToString());
+                }
+
+            }
+        }
+
+        private void SetAlarm(int alarm)
+        {
+
+            AlarmDateTime1 = SetAlarmTimeTextBox.Text;
+            playAlarm = true;
+
+
+            #region Alarm stuff 
+            #endregion
+        }
+
+
+        private void button4_Click(object sender, EventArgs e)
+        {
+
+            // A missing tune only triggers a warning. The alarm is still set and falls back to the
+            // generated tone.
+            if (audioFileReader == null)
+            {
+                MessageBox.Show("You have not selected an alarm tune MP3/WAV file.");
+            }
+                
+            
+            offAlarm = false;
+            AlarmGroupBox.Hide();
+            SetAlarm(0);
+
+            #region alarm group box ok button
+            #endregion
+        }
+
+        private void SetAlarm1Button_Click(object sender, EventArgs e)
+        {
+            AlarmGroupBox.Show();
+            textFlag = true;
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            AlarmGroupBox.Hide();
+            playAlarm = false;
+        }
+
+        private void SnoozeButton_Click(object sender, EventArgs e)
+        {
+
+            AlarmLabel.Hide();
+            SnoozeButton.Hide();
+            AwakeButton.Hide();
+
+            playAlarm = false;
+            repeatAlarm = false;
+
+            // Stops whichever device Alarm used. A chosen file plays on waveOutDevice, while the
+            // generated tone plays on waveOut.
+            if (audioFileReader != null)
+            {
+                waveOutDevice.Stop();
+                waveOutDevice.Dispose();
+            }
+            else
+            {
+                waveOut.Stop();
+                waveOut.Dispose();
+            }
+
+
+            // Adding 60 and then folding back past 60 usually returns the current tick. For
+            // example, 10 becomes 70 and then 10, so the alarm fires one full cycle (61 ticks)
+            // later. From tick 0 it becomes 60 and fires 60 ticks later.
+            tempTick = tickIndex + 60;
+
+            if (tempTick > 60)
+            {
+                tempTick -= 60;
+                playAlarm = false;
+            }
+
+            #region suspend alarm
+            #endregion
+        }
+
+        private void SetAlarmTimeTextBox_Click(object sender, EventArgs e)
+        {
+            // Clears the "hh:mm" placeholder only on the first click after opening the alarm box,
+            // so later clicks keep the typed time.
+            if (textFlag)
+            {
+                SetAlarmTimeTextBox.Text = string.Empty;
+                textFlag = false;
+            }
+        }
+
+        private void waveOutDevice_PlaybackStopped(object sender, StoppedEventArgs e)
+        {
+            if (playAlarm)
+            {
+                Alarm();
+            }
+        }
+
+        private void AlarmTuneButton_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+
+            openFileDialog1.InitialDirectory = "c:\\";
+            openFileDialog1.Filter = "txt files (*.txt)|*.txt|All files (*.*)|*.*";
+            openFileDialog1.FilterIndex = 2;
+            openFileDialog1.RestoreDirectory = true;
+
+
+
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    // Both fields refer to one reader. If the file can't be opened, the previous
+                    // reader stays in place.
+                    audioFileReader = new AudioFileReader(openFileDialog1.FileName);
+                    audioFilePathBuffer = audioFileReader;
+                    playAlarm = true;
+                    #region Audio FIle reader stuff
+                    #endregion
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Could not read the file. Please make sure your alarm tune is an MP3 file!");
+                }
+            }
+            #region open mp3 file user interface
+            #endregion
+        }
+
+        private void AwakeButton_Click(object sender, EventArgs e)
+        {
+            // Starts a new copy of the program and closes this one, which resets all alarm state.
+            System.Diagnostics.Process.Start(Application.ExecutablePath);
+            this.Close();
+        }
+
+        private void SetLabelTextBox_Click(object sender, EventArgs e)
+        {
+            SetLabelTextBox.Text = string.Empty;
+        }
+
+        private void SetLabelTextBox_Leave(object sender, EventArgs e)
+        {
+        }
+
+    }
+
+    #region Generic Naudio functions
+    /// <summary>
+    /// Adapts a float-sample source to the byte-based IWaveProvider that NAudio devices read from.
+    /// </summary>
+    public abstract class NewWaveProvider32 : IWaveProvider
+    {
+        private WaveFormat waveFormat;
+
+        public abstract int Read(float[] buffer, int offset, int samplesCount);
+
+        public NewWaveProvider32()
+            : this(44100, 1)
+        {
+
+        }
+
+        public NewWaveProvider32(int sampleRate, int channels)
+        {
+            SetWaveFormat(sampleRate, channels);
+        }
+
+        public void SetWaveFormat(int sampleRate, int channels)
+        {
+            this.waveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, channels);
+        }
+        /// <summary>
+        /// Each IEEE float sample is 4 bytes, so byte counts and offsets are divided by 4. For
+        /// example, 4096 bytes becomes 1024 samples, and the return value is converted back to
+        /// bytes.
+        /// </summary>
+        public int Read(byte[] buffer, int offset, int count)
+        {
+            WaveBuffer waveBuffer = new WaveBuffer(buffer);
+            int samplesRequired = count / 4;
+            int samplesRead = Read(waveBuffer.FloatBuffer, offset / 4, samplesRequired);
+            return samplesRead * 4;
+        }
+
+        public WaveFormat WaveFormat
+        {
+            get { return waveFormat; }
+        }
+    }
+
+    public class SinewaveProvider32 : NewWaveProvider32
+    {
+        int sample;
+
+        public SinewaveProvider32()
+        {
+            Frequency = 1000;
+            Amplitude = 0.25f;
+        }
+
+        public float Frequency { get; set; }
+        public float Amplitude { get; set; }
+
+        public override int Read(float[] buffer, int offset, int sampleCount)
+        {
+            int sampleRate = new WaveFormat().SampleRate;
+            for (int n = 0; n < sampleCount; n++)
+            {
+                // The phase comes from the sample index. Resetting sample at sampleRate keeps the
+                // argument small, and with a whole-number Frequency the sine is continuous across
+                // the reset.
+                buffer[n + offset] = (float)(Amplitude * Math.Sin((2 * Math.PI * sample * Frequency) / sampleRate));
+                sample++;
+                if (sample >= sampleRate) sample = 0;
+            }
+            // Always fills the full request, so the tone never ends on its own.
+            return sampleCount;
+        }
+    }
+
+    #endregion
+}
