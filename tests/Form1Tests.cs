@@ -236,6 +236,15 @@ namespace ProjectAC.Tests
         }
 
         [Fact]
+        public void Mp3TuneRingsWithItsTone()
+        {
+            ChooseTune("tone.mp3");
+            Assert.Null(dialogText);
+            RingNow();
+            Assert.InRange(Pitch(Samples(File.ReadAllBytes(sound)), 22050), 435, 445);
+        }
+
+        [Fact]
         public void AwakeStartsAFreshCopyAndCloses()
         {
             RingNow();
