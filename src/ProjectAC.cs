@@ -117,12 +117,14 @@ namespace ProjectAC
             }
 
             // This is the snooze trigger. tickIndex runs through 0..60, so each cycle is 61 ticks.
-            // tempTick starts at -1 so it never matches until Snooze sets it.
+            // tempTick is -1 when no snooze is pending, so it never matches until Snooze sets it,
+            // and it goes back to -1 once it has fired.
             if (tempTick == tickIndex)
             {
                 playAlarm = true;
                 Alarm();
                 playAlarm = false;
+                tempTick = -1;
             }
 
             // Restarts playback once the file device has stopped while a repeat is pending.
@@ -148,12 +150,14 @@ namespace ProjectAC
                     //NAudio section
                     waveOutDevice = null;
                     waveOutDevice = new WaveOut();
+                    waveOutDevice.PlaybackStopped += waveOutDevice_PlaybackStopped;
 
                     if (audioFileReader != null)
                     {
                         // Replays the reader kept from the tune dialog, because audioFileReader
                         // and audioFilePathBuffer hold the same object.
                         audioFileReader = audioFilePathBuffer;
+                        audioFileReader.Position = 0;
 
                         AlarmLabel.Text = SetLabelTextBox.Text;
 
@@ -182,7 +186,6 @@ namespace ProjectAC
                         waveOut = new WaveOut();
                         waveOut.Init(sine32);
                         waveOut.Play();
-                        repeatAlarm = true;
 
                         // "Set Label" is the designer placeholder, so it is shown as an empty
                         // label instead.
@@ -202,7 +205,6 @@ namespace ProjectAC
 
                         //Test Sound generator
 
-                        repeatAlarm = true;
                         waveOutDevice.Dispose();
 
                     }
@@ -429,7 +431,7 @@ namespace ProjectAC
 
         public override int Read(float[] buffer, int offset, int sampleCount)
         {
-            int sampleRate = new WaveFormat().SampleRate;
+            int sampleRate = WaveFormat.SampleRate;
             for (int n = 0; n < sampleCount; n++)
             {
                 // The phase comes from the sample index. Resetting sample at sampleRate keeps the

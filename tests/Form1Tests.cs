@@ -211,6 +211,17 @@ namespace ProjectAC.Tests
         }
 
         [Fact]
+        public void ToneRingsOnceInTheAlarmMinuteAndSnoozeStopsIt()
+        {
+            RingNow();
+            long written = new FileInfo(sound).Length;
+            Tick(3);
+            Assert.Equal(written, new FileInfo(sound).Length);
+            Find<Button>("SnoozeButton").PerformClick();
+            Assert.Equal(PlaybackState.Stopped, Field<WaveOut>("waveOut").PlaybackState);
+        }
+
+        [Fact]
         public void SnoozeStopsTheAlarmAndRingsAgainAfter61Ticks()
         {
             RingNow();
@@ -222,6 +233,17 @@ namespace ProjectAC.Tests
             Tick();
             Assert.True(Ringing());
             Assert.Equal(PlaybackState.Playing, Field<WaveOut>("waveOut").PlaybackState);
+        }
+
+        [Fact]
+        public void SnoozeRingsOnlyOnce()
+        {
+            RingNow();
+            Find<Button>("SnoozeButton").PerformClick();
+            Tick(61);
+            long written = new FileInfo(sound).Length;
+            Tick(61);
+            Assert.Equal(written, new FileInfo(sound).Length);
         }
 
         [Fact]
@@ -245,11 +267,36 @@ namespace ProjectAC.Tests
         }
 
         [Fact]
+        public void TuneReadToItsEndPlaysAgainFromItsStart()
+        {
+            ChooseTune("tone.wav");
+            var tune = Field<AudioFileReader>("audioFileReader");
+            tune.Position = tune.Length;
+            typeof(Form1).GetMethod("Alarm", Private).Invoke(form, null);
+            var start = new float[800];
+            new AudioFileReader(Path.Combine(Data, "tone.wav")).Read(start, 0, start.Length);
+            float[] played = Samples(File.ReadAllBytes(sound));
+            Assert.True(played.Length >= start.Length);
+            Assert.Equal(start, new ArraySegment<float>(played, 0, start.Length));
+        }
+
+        [Fact]
         public void AwakeStartsAFreshCopyAndCloses()
         {
             RingNow();
             Find<Button>("AwakeButton").PerformClick();
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void ToneHasItsFrequencyAtItsOwnSampleRate()
+        {
+            var sine = new SinewaveProvider32();
+            sine.SetWaveFormat(32000, 1);
+            sine.Frequency = 850;
+            var second = new float[32000];
+            sine.Read(second, 0, second.Length);
+            Assert.InRange(Pitch(second, 32000), 849, 851);
         }
     }
 }
