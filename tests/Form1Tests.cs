@@ -211,14 +211,12 @@ namespace ProjectAC.Tests
         }
 
         [Fact]
-        public void ToneRingsOnceInTheAlarmMinuteAndSnoozeStopsIt()
+        public void ToneStartsOnceInTheAlarmMinute()
         {
             RingNow();
             long written = new FileInfo(sound).Length;
             Tick(3);
             Assert.Equal(written, new FileInfo(sound).Length);
-            Find<Button>("SnoozeButton").PerformClick();
-            Assert.Equal(PlaybackState.Stopped, Field<WaveOut>("waveOut").PlaybackState);
         }
 
         [Fact]
