@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Media;
+using System.Globalization;
 
 using NAudio;
 using NAudio.Wave;
@@ -48,7 +49,7 @@ namespace ProjectAC
 
             AlarmDateTime1 = "No Alarm";
 
-            CurrentTimeLabel.Text = DateTime.UtcNow.ToString();
+            CurrentTimeLabel.Text = DateTime.Now.ToString();
         }
 
         private void MainClock_Tick(object sender, EventArgs e)
@@ -72,29 +73,28 @@ namespace ProjectAC
             System.TimeZoneInfo localZone1 = TimeZoneInfo.Local;
             DateTime currentDate = DateTime.UtcNow;
             bool isDayLightSavings = localZone.IsDaylightSavingTime(currentDate);
-            strTime = localZone.ToUniversalTime(currentDate).ToString();
+            strTime = localZone.ToLocalTime(currentDate).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
-            // currentDate is UTC. The hour is only added when the local zone's daylight name
-            // equals this exact text.
+            // currentDate is UTC and strTime the local time. In the zone whose daylight name is
+            // this exact text, currentDate is turned to local time too, so the hour is added only
+            // while summer time is in force.
             if (localZone.DaylightName == "GMT Summer Time")
             {
                 int hourToAdd = currentDate.Hour;
 
-                currentDate = currentDate.AddHours(+1); 
+                currentDate = localZone.ToLocalTime(currentDate);
 
-                strTime = currentDate.ToString();
+                strTime = currentDate.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 int hourToCheck = currentDate.Hour;
 
             }
 
-            // Takes the hh:mm part, assuming the date-time string has a 10-character date and a
-            // space first. For example, "dd/MM/yyyy 06:30:15" gives "06:30". Cultures with other
-            // date lengths shift the slice.
+            // Takes the hh:mm part after the 10-character date and a space, whatever the culture.
+            // For example, "dd/MM/yyyy 06:30:15" gives "06:30".
             strTime = strTime.Substring(11, 5);
 
-            // The label joins the first 10 characters of the UTC string, the adjusted hh:mm, and
-            // characters 16 to 18 of the UTC string (":ss").
-            CurrentTimeLabel.Text = DateTime.UtcNow.ToString().Substring(0, 10) + " " + strTime + DateTime.UtcNow.ToString().Substring(16, 3);
+            // The label shows the local date and time in the culture's own format.
+            CurrentTimeLabel.Text = localZone.ToLocalTime(currentDate).ToString();
             #region get current time
             #endregion;
 
@@ -148,7 +148,7 @@ namespace ProjectAC
                 try
                 {
                     //NAudio section
-                    waveOutDevice = null;
+                    waveOutDevice.Dispose();
                     waveOutDevice = new WaveOut();
                     waveOutDevice.PlaybackStopped += waveOutDevice_PlaybackStopped;
 
@@ -159,7 +159,7 @@ namespace ProjectAC
                         audioFileReader = audioFilePathBuffer;
                         audioFileReader.Position = 0;
 
-                        AlarmLabel.Text = SetLabelTextBox.Text;
+                        AlarmLabel.Text = SetLabelTextBox.Text != "Set Label" ? SetLabelTextBox.Text : string.Empty;
 
                         AlarmLabel.Show();
                         SnoozeButton.Show();
@@ -183,6 +183,7 @@ namespace ProjectAC
                         sine32.Frequency = 850;
                         sine32.Amplitude = 1;
 
+                        waveOut.Dispose();
                         waveOut = new WaveOut();
                         waveOut.Init(sine32);
                         waveOut.Play();
@@ -261,7 +262,8 @@ namespace ProjectAC
         private void button1_Click(object sender, EventArgs e)
         {
             AlarmGroupBox.Hide();
-            playAlarm = false;
+            // An alarm that is set stays armed; only a tune chosen with no alarm set is disarmed.
+            playAlarm = playAlarm && AlarmDateTime1 != "No Alarm";
         }
 
         private void SnoozeButton_Click(object sender, EventArgs e)
@@ -338,8 +340,12 @@ namespace ProjectAC
                 try
                 {
                     // Both fields refer to one reader. If the file can't be opened, the previous
-                    // reader stays in place.
+                    // reader stays in place; else it is closed.
                     audioFileReader = new AudioFileReader(openFileDialog1.FileName);
+                    if (audioFilePathBuffer != null)
+                    {
+                        audioFilePathBuffer.Dispose();
+                    }
                     audioFilePathBuffer = audioFileReader;
                     playAlarm = true;
                     #region Audio FIle reader stuff
@@ -363,7 +369,11 @@ namespace ProjectAC
 
         private void SetLabelTextBox_Click(object sender, EventArgs e)
         {
-            SetLabelTextBox.Text = string.Empty;
+            // Clears only the "Set Label" placeholder, so clicks keep a typed label.
+            if (SetLabelTextBox.Text == "Set Label")
+            {
+                SetLabelTextBox.Text = string.Empty;
+            }
         }
 
         private void SetLabelTextBox_Leave(object sender, EventArgs e)

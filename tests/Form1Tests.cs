@@ -100,15 +100,15 @@ namespace ProjectAC.Tests
             Find<Button>("AlarmTuneButton").PerformClick();
         }
 
-        // Sets Alarm 1 to the minute the clock shows, as a user would type it, and ticks once.
-        void RingNow(string label = null)
+        // Sets Alarm 1 to this minute of the local time, as a user would type it.
+        void SetAlarmNow(string label = null)
         {
-            if (DateTime.UtcNow.Second >= 55)
+            if (DateTime.Now.Second >= 55)
             {
-                Thread.Sleep((61 - DateTime.UtcNow.Second) * 1000);
+                Thread.Sleep((61 - DateTime.Now.Second) * 1000);
             }
             Tick();
-            string now = Find<Label>("CurrentTimeLabel").Text.Substring(11, 5);
+            string now = DateTime.Now.ToString("HH:mm", CultureInfo.InvariantCulture);
             Find<Button>("SetAlarm1Button").PerformClick();
             Call("SetAlarmTimeTextBox_Click");
             Find<TextBox>("SetAlarmTimeTextBox").Text = now;
@@ -118,6 +118,11 @@ namespace ProjectAC.Tests
                 Find<TextBox>("SetLabelTextBox").Text = label;
             }
             Find<Button>("button4").PerformClick();
+        }
+
+        void RingNow(string label = null)
+        {
+            SetAlarmNow(label);
             Tick();
         }
 
@@ -167,7 +172,15 @@ namespace ProjectAC.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-            Assert.Contains(clock.Text, new[] { DateTime.UtcNow.AddSeconds(-1).ToString(), DateTime.UtcNow.ToString() });
+            Assert.Contains(clock.Text, new[] { DateTime.Now.AddSeconds(-1).ToString(), DateTime.Now.ToString() });
+        }
+
+        [Fact]
+        public void AlarmRingsAtTheTypedTimeUnderA12HourCulture()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            RingNow();
+            Assert.True(Ringing());
         }
 
         [Fact]
@@ -187,6 +200,16 @@ namespace ProjectAC.Tests
             Assert.Equal("", Find<TextBox>("SetLabelTextBox").Text);
             Find<Button>("button1").PerformClick();
             Assert.False(box.Visible);
+        }
+
+        [Fact]
+        public void GoingBackLeavesASetAlarmToRing()
+        {
+            SetAlarmNow();
+            Find<Button>("SetAlarm1Button").PerformClick();
+            Find<Button>("button1").PerformClick();
+            Tick();
+            Assert.True(Ringing());
         }
 
         [Fact]
@@ -231,6 +254,16 @@ namespace ProjectAC.Tests
             Tick();
             Assert.True(Ringing());
             Assert.Equal(PlaybackState.Playing, Field<WaveOut>("waveOut").PlaybackState);
+        }
+
+        [Fact]
+        public void SnoozeSilencesAToneThatRangTwice()
+        {
+            RingNow();
+            var first = Field<WaveOut>("waveOut");
+            RingNow();
+            Find<Button>("SnoozeButton").PerformClick();
+            Assert.Equal(PlaybackState.Stopped, first.PlaybackState);
         }
 
         [Fact]
