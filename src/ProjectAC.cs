@@ -383,50 +383,7 @@ namespace ProjectAC
     }
 
     #region Generic Naudio functions
-    /// <summary>
-    /// Adapts a float-sample source to the byte-based IWaveProvider that NAudio devices read from.
-    /// </summary>
-    public abstract class NewWaveProvider32 : IWaveProvider
-    {
-        private WaveFormat waveFormat;
-
-        public abstract int Read(float[] buffer, int offset, int samplesCount);
-
-        public NewWaveProvider32()
-            : this(44100, 1)
-        {
-
-        }
-
-        public NewWaveProvider32(int sampleRate, int channels)
-        {
-            SetWaveFormat(sampleRate, channels);
-        }
-
-        public void SetWaveFormat(int sampleRate, int channels)
-        {
-            this.waveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, channels);
-        }
-        /// <summary>
-        /// Each IEEE float sample is 4 bytes, so byte counts and offsets are divided by 4. For
-        /// example, 4096 bytes becomes 1024 samples, and the return value is converted back to
-        /// bytes.
-        /// </summary>
-        public int Read(byte[] buffer, int offset, int count)
-        {
-            WaveBuffer waveBuffer = new WaveBuffer(buffer);
-            int samplesRequired = count / 4;
-            int samplesRead = Read(waveBuffer.FloatBuffer, offset / 4, samplesRequired);
-            return samplesRead * 4;
-        }
-
-        public WaveFormat WaveFormat
-        {
-            get { return waveFormat; }
-        }
-    }
-
-    public class SinewaveProvider32 : NewWaveProvider32
+    public class SinewaveProvider32 : WaveProvider32
     {
         int sample;
 
