@@ -65,27 +65,19 @@ namespace ProjectAC
                 tickIndex = 0;
             }
 
-            string strTime = DateTime.UtcNow.ToString();
-
             //Get current time
-            System.Threading.Thread.CurrentThread.CurrentCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.TimeZone localZone = System.TimeZone.CurrentTimeZone;
-            System.TimeZoneInfo localZone1 = TimeZoneInfo.Local;
             DateTime currentDate = DateTime.UtcNow;
-            bool isDayLightSavings = localZone.IsDaylightSavingTime(currentDate);
-            strTime = localZone.ToLocalTime(currentDate).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            string strTime = localZone.ToLocalTime(currentDate).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
             // currentDate is UTC and strTime the local time. In the zone whose daylight name is
             // this exact text, currentDate is turned to local time too, so the hour is added only
             // while summer time is in force.
             if (localZone.DaylightName == "GMT Summer Time")
             {
-                int hourToAdd = currentDate.Hour;
-
                 currentDate = localZone.ToLocalTime(currentDate);
 
                 strTime = currentDate.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
-                int hourToCheck = currentDate.Hour;
 
             }
 
