@@ -16,7 +16,7 @@ namespace ProjectAC
         AudioFileReader audioFileReader;
         WaveOut waveOut;
 
-        AudioFileReader audioFilePathBuffer;
+        AudioFileReader alarmTuneReader;
 
         bool repeatAlarm;
         bool offAlarm;
@@ -147,8 +147,8 @@ namespace ProjectAC
                     if (audioFileReader != null)
                     {
                         // Replays the reader kept from the tune dialog, because audioFileReader
-                        // and audioFilePathBuffer hold the same object.
-                        audioFileReader = audioFilePathBuffer;
+                        // and alarmTuneReader hold the same object.
+                        audioFileReader = alarmTuneReader;
                         audioFileReader.Position = 0;
 
                         AlarmLabel.Text = SetLabelTextBox.Text != "Set Label" ? SetLabelTextBox.Text : string.Empty;
@@ -334,11 +334,11 @@ namespace ProjectAC
                     // Both fields refer to one reader. If the file can't be opened, the previous
                     // reader stays in place; else it is closed.
                     audioFileReader = new AudioFileReader(openFileDialog1.FileName);
-                    if (audioFilePathBuffer != null)
+                    if (alarmTuneReader != null)
                     {
-                        audioFilePathBuffer.Dispose();
+                        alarmTuneReader.Dispose();
                     }
-                    audioFilePathBuffer = audioFileReader;
+                    alarmTuneReader = audioFileReader;
                     playAlarm = true;
                     #region Audio FIle reader stuff
                     #endregion
